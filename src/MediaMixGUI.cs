@@ -108,6 +108,8 @@ namespace MediaMix
         private TreeView treeViewTargetFields2;
         private DataVisualization.Charting.Chart chart1;
         private CheckBox checkBoxShowBothTG;
+        private TableLayoutPanel tableLayoutPanel7;
+        private TableLayoutPanel tableLayoutPanel8;
 
         /// <summary>
         /// The reach and optimizer tabs and the Settings menu wait until a project with an active
@@ -153,7 +155,7 @@ namespace MediaMix
 
                 if (filePath != null)
                 {
-                    System.IO.File.CreateText(filePath);
+                    System.IO.File.CreateText(filePath).Close();
                     project = new Project(filePath, this);
                     tabControl1.Visible = true;
                     this.Text = defTitle + " " + project.Name;
@@ -1427,12 +1429,14 @@ namespace MediaMix
             this.chart2 = new DataVisualization.Charting.Chart();
             this.tabControl1 = new TabControl();
             this.tabPageInvestmentTargeting = new TabPage();
+            this.tableLayoutPanel7 = new TableLayoutPanel();
             this.flowLayoutPanel1 = new FlowLayoutPanel();
             this.buttonLoadData = new Button();
             this.buttonClearData = new Button();
             this.groupBox3 = new GroupBox();
             this.dataGridViewInvestmentData = new DataGridView();
             this.groupBox7 = new GroupBox();
+            this.tableLayoutPanel8 = new TableLayoutPanel();
             this.comboBoxTargetToMaximize = new ComboBox();
             this.dataGridViewIndependentFields = new DataGridView();
             this.Field = new DataGridViewTextBoxColumn();
@@ -1472,9 +1476,13 @@ namespace MediaMix
             ((ISupportInitialize)(this.chart1)).BeginInit();
             ((ISupportInitialize)(this.chart2)).BeginInit();
             this.tabControl1.SuspendLayout();
+            this.tabPageInvestmentTargeting.SuspendLayout();
+            this.tableLayoutPanel7.SuspendLayout();
             this.flowLayoutPanel1.SuspendLayout();
             this.groupBox3.SuspendLayout();
             ((ISupportInitialize)(this.dataGridViewInvestmentData)).BeginInit();
+            this.groupBox7.SuspendLayout();
+            this.tableLayoutPanel8.SuspendLayout();
             ((ISupportInitialize)(this.dataGridViewIndependentFields)).BeginInit();
             this.flowLayoutPanel2.SuspendLayout();
             this.groupBox8.SuspendLayout();
@@ -1994,6 +2002,7 @@ namespace MediaMix
             this.tabControl1.Controls.Add(this.tabPageDataProps);
             this.tabControl1.Controls.Add(this.tabPageReach);
             this.tabControl1.Controls.Add(this.tabPageOptimizer);
+            this.tabControl1.Controls.Add(this.tabPageInvestmentTargeting);
             this.tabControl1.Dock = DockStyle.Fill;
             this.tabControl1.Location = new Point(0, 28);
             this.tabControl1.Margin = new Padding(4);
@@ -2006,12 +2015,36 @@ namespace MediaMix
             // 
             // tabPageInvestmentTargeting
             // 
+            this.tabPageInvestmentTargeting.Controls.Add(this.tableLayoutPanel7);
             this.tabPageInvestmentTargeting.Location = new Point(4, 22);
             this.tabPageInvestmentTargeting.Name = "tabPageInvestmentTargeting";
             this.tabPageInvestmentTargeting.Size = new Size(992, 436);
             this.tabPageInvestmentTargeting.TabIndex = 4;
             this.tabPageInvestmentTargeting.Text = "Sales targeting";
             this.tabPageInvestmentTargeting.UseVisualStyleBackColor = true;
+            // 
+            // tableLayoutPanel7
+            // 
+            this.tableLayoutPanel7.ColumnCount = 3;
+            this.tableLayoutPanel7.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
+            this.tableLayoutPanel7.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 35F));
+            this.tableLayoutPanel7.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40F));
+            this.tableLayoutPanel7.Controls.Add(this.flowLayoutPanel1, 0, 0);
+            this.tableLayoutPanel7.Controls.Add(this.flowLayoutPanel2, 2, 0);
+            this.tableLayoutPanel7.Controls.Add(this.groupBox3, 0, 1);
+            this.tableLayoutPanel7.Controls.Add(this.groupBox8, 2, 1);
+            this.tableLayoutPanel7.Controls.Add(this.groupBox7, 0, 2);
+            this.tableLayoutPanel7.Controls.Add(this.groupBox10, 1, 2);
+            this.tableLayoutPanel7.Controls.Add(this.groupBox9, 2, 2);
+            this.tableLayoutPanel7.Dock = DockStyle.Fill;
+            this.tableLayoutPanel7.Location = new Point(0, 0);
+            this.tableLayoutPanel7.Name = "tableLayoutPanel7";
+            this.tableLayoutPanel7.RowCount = 3;
+            this.tableLayoutPanel7.RowStyles.Add(new RowStyle(SizeType.Absolute, 41F));
+            this.tableLayoutPanel7.RowStyles.Add(new RowStyle(SizeType.Percent, 60F));
+            this.tableLayoutPanel7.RowStyles.Add(new RowStyle(SizeType.Percent, 40F));
+            this.tableLayoutPanel7.Size = new Size(992, 436);
+            this.tableLayoutPanel7.TabIndex = 0;
             // 
             // flowLayoutPanel1
             // 
@@ -2045,6 +2078,7 @@ namespace MediaMix
             // 
             // groupBox3
             // 
+            this.tableLayoutPanel7.SetColumnSpan(this.groupBox3, 2);
             this.groupBox3.Controls.Add(this.dataGridViewInvestmentData);
             this.groupBox3.Dock = DockStyle.Fill;
             this.groupBox3.Location = new Point(4, 45);
@@ -2065,6 +2099,7 @@ namespace MediaMix
             // 
             // groupBox7
             // 
+            this.groupBox7.Controls.Add(this.tableLayoutPanel8);
             this.groupBox7.Dock = DockStyle.Fill;
             this.groupBox7.Location = new Point(4, 281);
             this.groupBox7.Name = "groupBox7";
@@ -2072,6 +2107,23 @@ namespace MediaMix
             this.groupBox7.TabIndex = 5;
             this.groupBox7.TabStop = false;
             this.groupBox7.Text = "Regression fields";
+            // 
+            // tableLayoutPanel8
+            // 
+            this.tableLayoutPanel8.ColumnCount = 2;
+            this.tableLayoutPanel8.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+            this.tableLayoutPanel8.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+            this.tableLayoutPanel8.Controls.Add(this.label2, 0, 0);
+            this.tableLayoutPanel8.Controls.Add(this.comboBoxTargetToMaximize, 1, 0);
+            this.tableLayoutPanel8.Controls.Add(this.dataGridViewIndependentFields, 0, 1);
+            this.tableLayoutPanel8.Dock = DockStyle.Fill;
+            this.tableLayoutPanel8.Location = new Point(3, 18);
+            this.tableLayoutPanel8.Name = "tableLayoutPanel8";
+            this.tableLayoutPanel8.RowCount = 2;
+            this.tableLayoutPanel8.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
+            this.tableLayoutPanel8.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            this.tableLayoutPanel8.Size = new Size(235, 130);
+            this.tableLayoutPanel8.TabIndex = 0;
             // 
             // comboBoxTargetToMaximize
             // 
@@ -2085,6 +2137,7 @@ namespace MediaMix
             // dataGridViewIndependentFields
             // 
             this.dataGridViewIndependentFields.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.tableLayoutPanel8.SetColumnSpan(this.dataGridViewIndependentFields, 2);
             this.dataGridViewIndependentFields.Columns.AddRange(new DataGridViewColumn[] {
             this.Field,
             this.Independent});
@@ -2334,9 +2387,14 @@ namespace MediaMix
             ((ISupportInitialize)(this.chart1)).EndInit();
             ((ISupportInitialize)(this.chart2)).EndInit();
             this.tabControl1.ResumeLayout(false);
+            this.tabPageInvestmentTargeting.ResumeLayout(false);
+            this.tableLayoutPanel7.ResumeLayout(false);
             this.flowLayoutPanel1.ResumeLayout(false);
             this.groupBox3.ResumeLayout(false);
             ((ISupportInitialize)(this.dataGridViewInvestmentData)).EndInit();
+            this.groupBox7.ResumeLayout(false);
+            this.tableLayoutPanel8.ResumeLayout(false);
+            this.tableLayoutPanel8.PerformLayout();
             ((ISupportInitialize)(this.dataGridViewIndependentFields)).EndInit();
             this.flowLayoutPanel2.ResumeLayout(false);
             this.groupBox8.ResumeLayout(false);

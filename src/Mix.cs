@@ -156,9 +156,8 @@ namespace MediaMix {
         /// Builds a DataTable.Select filter. Names sharing a dotted prefix such as "a.x" and "a.y"
         /// are ORed inside one parenthesized group when the field is binary; other names are ANDed.
         /// The list must be sorted so that group members are adjacent. "(1=1)" gives the first term
-        /// something to follow. Its leading "(1=1) AND" is stripped at the end, which leaves the
-        /// final ")" closing an open group. If the last item was not in a group, that final ")" is
-        /// unmatched.
+        /// something to follow. Its leading "(1=1) AND" is stripped at the end. An open group is
+        /// closed before the next group or plain field, and at the end.
         /// </summary>
         private String getTargetCriteria(List<String> targetFieldsList, Boolean firstTarget) {
             String lastDot = "";
@@ -186,12 +185,15 @@ namespace MediaMix {
                         lastDot = curDot;
                     }
                 } else { // not a group
+                    if (lastDot != "")
+                        str += ")";
                     str += " AND "; 
                     str += "(" + fieldName + ")";
                     lastDot = "";
                 }
             }
-            str += ")";
+            if (lastDot != "")
+                str += ")";
             str = str.Replace("(1=1) AND", "");
             return str;
         }
@@ -364,7 +366,7 @@ namespace MediaMix {
                 if (optimizationStructure != null) row.CreateCell(1).SetCellValue(optimizationStructure.optimType.ToString());
                 row = sheet.CreateRow(rowIndex++);
                 row.CreateCell(0).SetCellValue("Optimization precision");
-                if (optimizationStructure != null) row.CreateCell(1).SetCellValue(Math.Round(optimizationStructure.precision,2));
+                if (optimizationStructure != null) row.CreateCell(1).SetCellValue(Math.Round(optimizationPrecision,2));
                 row = sheet.CreateRow(rowIndex++);
                 row.CreateCell(0).SetCellValue("Reach frequency");
                 // optFreq is zero-based, so 0 is shown as reach 1+.
@@ -400,7 +402,7 @@ namespace MediaMix {
                         row.GetCell(colIndex).SetCellValue(medium);
                         // Each medium header spans the five sub-columns w, €w, rcps, minw and maxw
                         // written below.
-                        sheet.AddMergedRegion(new Region(rowIndex - 1, colIndex, rowIndex - 1, colIndex + 4));
+                        sheet.AddMergedRegion(new NPOI.SS.Util.CellRangeAddress(rowIndex - 1, rowIndex - 1, colIndex, colIndex + 4));
                         colIndex += 5;
 
                     }
@@ -469,7 +471,7 @@ namespace MediaMix {
                     {
                         row.GetCell(colIndex2).SetCellValue("RCPs");
                     }
-                    sheet.AddMergedRegion(new Region(rowIndex - 1, colIndex2, rowIndex - 1, colIndex2 + Config.getInstance().MEDIA.Length));
+                    sheet.AddMergedRegion(new NPOI.SS.Util.CellRangeAddress(rowIndex - 1, rowIndex - 1, colIndex2, colIndex2 + Config.getInstance().MEDIA.Length));
                     colIndex2 += Config.getInstance().MEDIA.Length + 1;
                 }
                 row = sheet.CreateRow(rowIndex++);
@@ -509,16 +511,16 @@ namespace MediaMix {
                 #region outputing structures
                 using (var ms = new MemoryStream())
                 {
-                    chart.SaveImage(ms, System.Windows.Forms.DataVisualization.Charting.ChartImageFormat.Bmp);
+                    chart.SaveImage(ms, System.Windows.Forms.DataVisualization.Charting.ChartImageFormat.Png);
 
-                    // The chart is rendered as a BMP but registered as a PNG picture type.
-                    var pictureIdx = book.AddPicture(ms.ToArray(), (int)NPOI.SS.UserModel.PictureType.PNG);
+                    // The chart is rendered and registered as a PNG picture.
+                    var pictureIdx = book.AddPicture(ms.ToArray(), NPOI.SS.UserModel.PictureType.PNG);
 
                     var patriarch = sheet.CreateDrawingPatriarch();
                     // The picture is anchored from column 15, row 24 to column 32, row 43 of the
                     // sheet.
                     var anchor = new HSSFClientAnchor(0, 0, 0, 0, 15, 24, 32, 43);
-                    anchor.AnchorType = 1;
+                    anchor.AnchorType = (NPOI.SS.UserModel.AnchorType)1;
                     patriarch.CreatePicture(anchor, pictureIdx);
                 }
 

@@ -51,11 +51,11 @@ namespace MediaMix
                             {
                                 fvStrs.Add(fn);
 
-                                FieldValPair fvp = new FieldValPair(fvStrs.ToArray(), mix.TargetedData);
+                                FieldValPair fvp = new FieldValPair(fvStrs.ToArray(), mix.TargetedDataG1);
 
                                 // Keeps only shares strictly above the threshold.
                                 if (data.Where(x => x.name == fvp.name).Count() == 0 && fvp.value > threshold)
-                                    data.Add(new FieldValPair(fvStrs.ToArray(), this.mix.TargetedData));
+                                    data.Add(new FieldValPair(fvStrs.ToArray(), this.mix.TargetedDataG1));
                             }
                         }
                     }
@@ -64,7 +64,7 @@ namespace MediaMix
                         fvStrs.Clear();
                         fvStrs.Add(fn);
 
-                        FieldValPair fvp = new FieldValPair(fvStrs.ToArray(), this.mix.TargetedData);
+                        FieldValPair fvp = new FieldValPair(fvStrs.ToArray(), this.mix.TargetedDataG1);
                         if (fvp.value>threshold)
                         data.Add(fvp);
                     }
