@@ -157,13 +157,15 @@ namespace MediaMix
 			{
 				// The workday half is searched first. Its best weights are written back and the
 				// week is recalculated before the weekend half is searched, so the weekend search
-				// builds on the chosen workday mix.
+				// builds on the chosen workday mix. Each half starts its search with no best reach.
+				this.bestReach = -1;
 				this.maxReach(i, true, 1, 0);
 				for(int j = 0; j < this.weekStructs[i].weight.Length; j++)
 				{
 					this.weekStructs[i].weight[j] = this.bestWeights[j];
 				}
 				this.calculate(i, this.mix.Project.maxfreq, false);
+				this.bestReach = -1;
 				this.maxReach(i, false, 1, Config.getInstance().MEDIA.Length);
 				for(int j = 0; j < this.weekStructs[i].weight.Length; j++)
 				{

@@ -1,0 +1,107 @@
+using System.Linq;
+using System.Windows.Forms.DataVisualization.Charting;
+using MediaMix;
+using Statistics;
+using Xunit;
+
+namespace MediaMix.Tests
+{
+    public class StatisticsTests
+    {
+        [Fact]
+        public void AveragesOfBothTargetGroups()
+        {
+            var project = Survey.project("A");
+            var mix = project.ActiveMix;
+            mix.FieldsProperties["gender.male"].TargetingFieldG1 = true;
+            mix.FieldsProperties["gender.female"].TargetingFieldG2 = true;
+
+            var stat = new StatAverages(mix, new[] { "age", "income" });
+            var males = project.RawData.Select("[gender.male]=1");
+            var females = project.RawData.Select("[gender.female]=1");
+            Assert.Equal(males.Average(r => (float)r["age"]), stat.AveragesG1[0], 3);
+            Assert.Equal(males.Average(r => (float)r["income"]), stat.AveragesG1[1], 2);
+            Assert.Equal(females.Average(r => (float)r["age"]), stat.AveragesG2[0], 3);
+            Assert.Equal(females.Average(r => (float)r["income"]), stat.AveragesG2[1], 2);
+
+            var table = stat.dataOutput();
+            Assert.Equal("Averages |age|income|", table.TableName);
+            Assert.Equal(2, table.Rows.Count);
+            Assert.Equal(string.Format("{0:0.00}", stat.AveragesG2[1]), table.Rows[1]["income"]);
+
+            var chart = new Chart();
+            stat.graphicOutput(chart, stat.AveragesG2);
+            Assert.Equal(new[] { "age", "income" }, chart.Series.Select(s => s.Name));
+            Assert.Equal(SeriesChartType.Bar, chart.Series[1].ChartType);
+            Assert.Equal(stat.AveragesG2[1], chart.Series[1].Points[0].YValues[0], 3);
+        }
+
+        [Fact]
+        public void AveragesWithoutMixHaveNoOutput()
+        {
+            var stat = new StatAverages(null, new string[0]);
+            Assert.Null(stat.dataOutput());
+            var chart = new Chart();
+            chart.Series.Add(new Series("old"));
+            stat.graphicOutput(chart);
+            Assert.Empty(chart.Series);
+        }
+
+        [Fact]
+        public void RegressionRecoversKnownCoefficients()
+        {
+            double[] units = { 1, 2, 3, 4, 5, 7 };
+            double[,] x = new double[2, units.Length];
+            double[] y = new double[units.Length];
+            double[] w = new double[units.Length];
+            for (int i = 0; i < units.Length; i++)
+            {
+                x[0, i] = units[i];
+                x[1, i] = 1;
+                y[i] = 2.5 * units[i] + 3;
+                w[i] = 1;
+            }
+            var regression = new LinearRegression();
+            Assert.True(regression.Regress(y, x, w));
+            Assert.Equal(2.5, regression.Coefficients[0], 6);
+            Assert.Equal(3, regression.Coefficients[1], 6);
+            Assert.Equal(y, regression.CalculatedValues.Select(v => System.Math.Round(v, 6)));
+            Assert.Equal(1, regression.CorrelationCoefficient, 6);
+
+            // a noisy fit: R square below 1 and F from it
+            y[2] += 1;
+            y[4] -= 1;
+            Assert.True(regression.Regress(y, x, w));
+            double r2 = regression.CorrelationCoefficient;
+            Assert.InRange(r2, 0.8, 0.9999);
+            Assert.Equal((r2 / 1) / ((1 - r2) / 4), regression.FisherF, 6);
+        }
+
+        [Fact]
+        public void RegressionRefusesWhatItCannotSolve()
+        {
+            var regression = new LinearRegression();
+            double[] y = { 1, 2, 3 };
+            double[] w = { 1, 1, 1 };
+            // the second variable is twice the first
+            Assert.False(regression.Regress(y, new double[,] { { 1, 2, 3 }, { 2, 4, 6 } }, w));
+            // no variable checked
+            Assert.False(regression.Regress(y, new double[0, 3], w));
+            // no more observations than variables
+            Assert.False(regression.Regress(y, new double[,] { { 1, 2, 4 }, { 1, 1, 1 }, { 0, 5, 1 } }, w));
+        }
+
+        [Fact]
+        public void VennKeepsSharesAboveItsThreshold()
+        {
+            var mix = Survey.project("A").ActiveMix;
+            // male 0.5, north 0.35, male and north 0.175
+            var venn = new StatVenn(mix, new[] { "gender.male", "region.north" }, 0.2f);
+            Assert.Equal(new[] { "region.north", "gender.male" }, venn.data.Select(d => d.name));
+
+            venn = new StatVenn(mix, new[] { "gender.male", "region.north" }, 0.1f);
+            Assert.Equal(new[] { "gender.male+region.north", "region.north", "gender.male" }, venn.data.Select(d => d.name));
+            Assert.Equal(0.175f, venn.data[0].value, 5);
+        }
+    }
+}
