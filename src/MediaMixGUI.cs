@@ -1108,10 +1108,10 @@ namespace MediaMix
             {
                 for (int i = 0; i < project.InvestmentData.Rows.Count; i++)
                 {
-                    object[] values = new object[3];
+                    // one value per grid column: the name and its check box
+                    object[] values = new object[2];
                     values[0] = project.InvestmentData.Rows[i][0];
                     values[1] = false;
-                    values[2] = 0;
                     dataGridViewIndependentFields.Rows.Add(values);
                     // The same names fill the combo box, so any listed variable can be chosen as
                     // the regressed field.
