@@ -2058,6 +2058,7 @@ namespace MediaMix
             // 
             // buttonLoadData
             // 
+            this.buttonLoadData.AutoSize = true;
             this.buttonLoadData.Location = new Point(3, 3);
             this.buttonLoadData.Name = "buttonLoadData";
             this.buttonLoadData.Size = new Size(75, 23);
@@ -2068,6 +2069,7 @@ namespace MediaMix
             // 
             // buttonClearData
             // 
+            this.buttonClearData.AutoSize = true;
             this.buttonClearData.Location = new Point(84, 3);
             this.buttonClearData.Name = "buttonClearData";
             this.buttonClearData.Size = new Size(75, 23);
@@ -2180,6 +2182,7 @@ namespace MediaMix
             // 
             // buttonMinimizeCosts
             // 
+            this.buttonMinimizeCosts.AutoSize = true;
             this.buttonMinimizeCosts.Location = new Point(3, 3);
             this.buttonMinimizeCosts.Name = "buttonMinimizeCosts";
             this.buttonMinimizeCosts.Size = new Size(68, 23);

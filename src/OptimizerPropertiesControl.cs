@@ -114,14 +114,18 @@ namespace MediaMix
             budgets[week] = new NumericUpDown() { Maximum = 1000000000, Increment = 1000, Location = new Point(66, 18), Width = 120 };
             block.Controls.Add(budgets[week]);
 
-            string[] headers = { "Wd w", "Wd min", "Wd max", "We w", "We min", "We max" };
-            for (int k = 0; k < headers.Length; k++)
-                block.Controls.Add(new Label() { Text = headers[k], Location = new Point(66 + k * 46, 46), Width = 46 });
+            for (int half = 0; half < 2; half++)
+            {
+                block.Controls.Add(new Label() { Text = Constants.DAY_TYPE[half], Location = new Point(66 + half * 138, 42), Width = 136 });
+                string[] headers = { "weight", "min", "max" };
+                for (int k = 0; k < headers.Length; k++)
+                    block.Controls.Add(new Label() { Text = headers[k], Location = new Point(66 + half * 138 + k * 46, 60), Width = 46 });
+            }
 
             int media = Config.getInstance().MEDIA.Length;
             for (int m = 0; m < media; m++)
             {
-                int y = 64 + m * 30;
+                int y = 80 + m * 28;
                 block.Controls.Add(new Label() { Text = Config.getInstance().MEDIA[m], Location = new Point(6, y + 2), Width = 58 });
                 for (int half = 0; half < 2; half++)
                 {

@@ -121,8 +121,10 @@ namespace MediaMix {
             for (var i = 0; i < columns.Length; i++) {
                 if (columns[i] == "Medium" || columns[i] == "Day type")
                     grid.Columns[i].ReadOnly = true;
-                else
+                else {
                     grid.Columns[i].ValueType = typeof(float);
+                    grid.Columns[i].DefaultCellStyle.Format = "0.###";
+                }
             }
             return grid;
         }

@@ -108,10 +108,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         var text = s.ChartType == SeriesChartType.Bar
                             ? new TextObj(label, value, position, CoordType.AxisXYScale, AlignH.Left, AlignV.Center)
                             : new TextObj(label, position, value, CoordType.AxisXYScale, AlignH.Left, AlignV.Bottom);
-                        text.FontSpec.Size = 9;
+                        text.FontSpec.Size = 11;
                         text.FontSpec.Border.IsVisible = false;
                         text.FontSpec.Fill.IsVisible = false;
-                        text.IsClippedToChartRect = true;
                         pane.GraphObjList.Add(text);
                     }
                 }
@@ -141,6 +140,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 pane.XAxis.Type = AxisType.Text;
                 pane.XAxis.Scale.TextLabels = xLabels;
             }
+            // positions of bars within their category are not values
+            categoryAxis.Scale.IsVisible = bars.Count == 0;
+            // an automatic value axis starts from zero when no value is negative, as the real one does
+            if (Series.All(s => s.Points.All(p => p.YValues[0] >= 0)))
+                valueAxis.Scale.Min = 0;
             apply(area.AxisX, categoryAxis);
             apply(area.AxisY, valueAxis);
 

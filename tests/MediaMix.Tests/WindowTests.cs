@@ -242,7 +242,7 @@ namespace MediaMix.Tests
 
                 Priv.call(gui, "buttonClearData_Click", null, null);
                 Assert.Null(project.InvestmentData);
-                Assert.Equal(0, Priv.get<ComboBox>(gui, "comboBoxTargetToMaximize").Items.Count);
+                Assert.Empty(Priv.get<ComboBox>(gui, "comboBoxTargetToMaximize").Items);
             }
         }
     }
