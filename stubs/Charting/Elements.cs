@@ -18,7 +18,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         protected override void InsertItem(int index, T item) { base.InsertItem(index, item); chart.Invalidate(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); chart.Invalidate(); }
-        protected override void SetItem(int index, T item) { base.SetItem(index, item); chart.Invalidate(); }
         protected override void ClearItems() { base.ClearItems(); chart.Invalidate(); }
     }
 
