@@ -87,13 +87,16 @@ namespace MediaMix {
             get { return statForFirstTarget; }
         }
 
-        // mean of the field over target group 1, 0 for an empty group
         public void recalculateStatForFirstTarget() {
-            var rows = mix.TargetedDataG1.Rows;
+            statForFirstTarget = average(mix.TargetedDataG1, name);
+        }
+
+        // mean of a field over a target group, 0 for an empty group
+        internal static float average(DataTable group, String field) {
             float sum = 0;
-            foreach (DataRow row in rows)
-                sum += Convert.ToSingle(row[name]);
-            statForFirstTarget = rows.Count == 0 ? 0 : sum / rows.Count;
+            foreach (DataRow row in group.Rows)
+                sum += Convert.ToSingle(row[field]);
+            return group.Rows.Count == 0 ? 0 : sum / group.Rows.Count;
         }
     }
 }

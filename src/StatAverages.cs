@@ -41,10 +41,7 @@ namespace MediaMix
             {
                 // group 1 averages are kept up to date in the field's properties
                 averagesG1[i] = mix.FieldsProperties[selectedFields[i]].StatForFirstTarget;
-                float sum = 0;
-                foreach (DataRow row in mix.TargetedDataG2.Rows)
-                    sum += Convert.ToSingle(row[selectedFields[i]]);
-                averagesG2[i] = mix.TargetedDataG2.Rows.Count == 0 ? 0 : sum / mix.TargetedDataG2.Rows.Count;
+                averagesG2[i] = FieldProperties.average(mix.TargetedDataG2, selectedFields[i]);
             }
         }
 
