@@ -9,34 +9,6 @@ namespace MediaMix.Tests
     public class StatisticsTests
     {
         [Fact]
-        public void AveragesOfBothTargetGroups()
-        {
-            var project = Survey.project("A");
-            var mix = project.ActiveMix;
-            mix.FieldsProperties["gender.male"].TargetingFieldG1 = true;
-            mix.FieldsProperties["gender.female"].TargetingFieldG2 = true;
-
-            var stat = new StatAverages(mix, new[] { "age", "income" });
-            var males = project.RawData.Select("[gender.male]=1");
-            var females = project.RawData.Select("[gender.female]=1");
-            Assert.Equal(males.Average(r => (float)r["age"]), stat.AveragesG1[0], 3);
-            Assert.Equal(males.Average(r => (float)r["income"]), stat.AveragesG1[1], 2);
-            Assert.Equal(females.Average(r => (float)r["age"]), stat.AveragesG2[0], 3);
-            Assert.Equal(females.Average(r => (float)r["income"]), stat.AveragesG2[1], 2);
-
-            var table = stat.dataOutput();
-            Assert.Equal("Averages |age|income|", table.TableName);
-            Assert.Equal(2, table.Rows.Count);
-            Assert.Equal(string.Format("{0:0.00}", stat.AveragesG2[1]), table.Rows[1]["income"]);
-
-            var chart = new Chart();
-            stat.graphicOutput(chart, stat.AveragesG2);
-            Assert.Equal(new[] { "age", "income" }, chart.Series.Select(s => s.Name));
-            Assert.Equal(SeriesChartType.Bar, chart.Series[1].ChartType);
-            Assert.Equal(stat.AveragesG2[1], chart.Series[1].Points[0].YValues[0], 3);
-        }
-
-        [Fact]
         public void AveragesWithoutMixHaveNoOutput()
         {
             var stat = new StatAverages(null, new string[0]);

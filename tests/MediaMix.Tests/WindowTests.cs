@@ -80,6 +80,41 @@ namespace MediaMix.Tests
         }
 
         [Fact]
+        public void TickedFieldsShowTheAveragesOfBothGroups()
+        {
+            var project = Survey.project();
+            using (var gui = Priv.window(project))
+            {
+                newMix(gui, "A");
+                project.ActiveMix.FieldsProperties["gender.male"].TargetingFieldG1 = true;
+                project.ActiveMix.FieldsProperties["gender.female"].TargetingFieldG2 = true;
+                var tree = Priv.get<TreeView>(gui, "treeViewStatisticsFields");
+                foreach (var name in new[] { "age", "income" })
+                {
+                    var node = tree.Nodes[name];
+                    node.Checked = true;
+                    Priv.call(gui, "treeViewStatisticsFields_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+                }
+
+                var grid = Priv.get<DataGridView>(gui, "dataGridView1");
+                Assert.Equal(2, grid.Rows.Count);
+                var groups = new[] { "[gender.male]=1", "[gender.female]=1" };
+                for (int g = 0; g < 2; g++)
+                {
+                    var rows = project.RawData.Select(groups[g]);
+                    Assert.Equal(string.Format("{0:0.00}", rows.Average(r => (float)r["age"])), grid.Rows[g].Cells["age"].Value);
+                    Assert.Equal(string.Format("{0:0.00}", rows.Average(r => (float)r["income"])), grid.Rows[g].Cells["income"].Value);
+                }
+                Assert.Equal("Averages |age|income|", ((System.Data.DataTable)grid.DataSource).TableName);
+
+                var chart = Priv.get<DataVisualization.Charting.Chart>(gui, "chart2");
+                Assert.Equal(new[] { "age", "income" }, chart.Series.Select(s => s.Name));
+                Assert.Equal(DataVisualization.Charting.SeriesChartType.Bar, chart.Series[1].ChartType);
+                Assert.Equal(1703, chart.Series[1].Points[0].YValues[0], 3);
+            }
+        }
+
+        [Fact]
         public void BoundsOfANumericFieldFilterTheGroup()
         {
             var project = Survey.project();
