@@ -373,6 +373,10 @@ namespace MediaMix
                     project.ActiveMix.TargetedDataG1.Rows.Count + " cases. Target criteria 1: " + project.ActiveMix.TargetCriteriaG1 + "\n" +
                     project.ActiveMix.TargetedDataG2.Rows.Count + " cases. Target criteria 2: " + project.ActiveMix.TargetCriteriaG2;
             }
+            else
+            {
+                labelStats.Text = "";
+            }
         }
         /// <summary>
         /// Clone copies the schema only. The result holds at most count rows, and an empty source
@@ -1180,12 +1184,9 @@ namespace MediaMix
                 // This null test also skips the placeholder row, whose name cell is null as well.
                 if (chb.Value != null)
                 {
-                    // Grid row i and data row i describe the same field only because
-                    // setInvestmentData fills the grid in data-row order. The flag is stored by
-                    // data-row index and then read back by grid-row index, so that order has to be
-                    // kept.
+                    // The flag is stored and read back by data-row index.
                     usedFields[dict[nameRow.Value.ToString()]] = (bool)chb.Value;
-                    if (usedFields[i])
+                    if (usedFields[dict[nameRow.Value.ToString()]])
                     {
                         fieldsInUse.Add(nameRow.Value.ToString());
                         for (int j = 1; j < project.InvestmentData.Columns.Count; j++)
@@ -1240,9 +1241,9 @@ namespace MediaMix
                 chartPredictedVsReal.Series.Add(seriesr);
                 
                 // NaN restores automatic scaling of the Y axis.
-                chart1.ChartAreas[0].AxisY.Minimum = double.NaN;
-                chart1.ChartAreas[0].AxisY.Maximum = double.NaN;
-                chart1.DataBind();
+                chartPredictedVsReal.ChartAreas[0].AxisY.Minimum = double.NaN;
+                chartPredictedVsReal.ChartAreas[0].AxisY.Maximum = double.NaN;
+                chartPredictedVsReal.DataBind();
 
                 tableLayoutPanelFieldImpacts.Controls.Clear();
                 int cnt = 0;

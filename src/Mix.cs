@@ -534,9 +534,8 @@ namespace MediaMix {
                 sheet.SetColumnWidth(i + 2, 256 * 6);
             }
 
-            var file = new System.IO.FileStream(path, System.IO.FileMode.Create);
-            book.Write(file);
-            file.Close();
+            using (var file = new System.IO.FileStream(path, System.IO.FileMode.Create))
+                book.Write(file);
                 #endregion
         } catch (Exception)
             {

@@ -31,6 +31,10 @@ namespace MediaMix
 		{
 			this.mix = mix;
 			this.weekStructs = new WeekStruct[mix.Weeks];
+			for(int i = 0; i < this.weekStructs.Length; i++)
+			{
+				this.weekStructs[i] = new WeekStruct();
+			}
 		}
 		public void setWeekStruct(int i, WeekStruct wS)
 		{

@@ -271,6 +271,7 @@ namespace MediaMix
                 }
             }
             optFreq = savedOptFreq;
+            totalKPlustReach = curvesPerMedia["Total"].reachRel[optFreq][weeks * 7 - 1];
         }
 
         public void addForFrequency(int f)
@@ -283,6 +284,7 @@ namespace MediaMix
                 calculateAll(k);
             }
             optFreq = savedOptFreq;
+            totalKPlustReach = curvesPerMedia["Total"].reachRel[optFreq][weeks * 7 - 1];
         }
 
         public void calculateAll(int i)
@@ -341,12 +343,12 @@ namespace MediaMix
 
                     if (k < 5)
                     {
-                        float fieldCount = weeklyWrkGrps[currMedia][i] / 5 * 1f; // Workdays
+                        float fieldCount = weeklyWrkGrps[currMedia][i] / 5f; // Workdays
                         onlyFollowerWatchers = (int)(realsCounts * fieldCount * 0.01f);
                     }
                     else
                     {
-                        float fieldCount2 = weeklyWkndGrps[currMedia][i] / 2 * 1f; // Weekends
+                        float fieldCount2 = weeklyWkndGrps[currMedia][i] / 2f; // Weekends
                         onlyFollowerWatchers = (int)(realsCounts * fieldCount2 * 0.01f);
                     }
 
@@ -454,12 +456,12 @@ namespace MediaMix
 
                        if (k < 5)
                        {
-                           float fieldCount = weeklyWrkGrps[currMedia][i] / 5 * 1f; // Workdays
+                           float fieldCount = weeklyWrkGrps[currMedia][i] / 5f; // Workdays
                            onlyFollowerWatchers = (int)(realsCounts * fieldCount * 0.01f);
                        }
                        else
                        {
-                           float fieldCount2 = weeklyWkndGrps[currMedia][i] / 2 * 1f; // Weekends
+                           float fieldCount2 = weeklyWkndGrps[currMedia][i] / 2f; // Weekends
                            onlyFollowerWatchers = (int)(realsCounts * fieldCount2 * 0.01f);
                        }
 

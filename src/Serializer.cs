@@ -100,6 +100,7 @@ namespace MediaMix{
             using (FileStream fileStream = System.IO.File.Open(dataFile, System.IO.FileMode.Open)) {
 
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Binder = new ProjectSerializationBinder();
                 returnProject = (Project)binaryFormatter.Deserialize(fileStream);
                 fileStream.Close();
 

@@ -21,16 +21,16 @@ namespace MediaMix.Tests
             mix.MediaWeekends["TV"].ReachField = "tv.reach";
             mix.Weeks = 2;
             var os = mix.optimizationStructure;
+            // each week is set on its own, the first one while the second is still new
             for (int i = 0; i < 2; i++)
             {
-                os.WeekStructs[i] = new WeekStruct();
-                os.WeekStructs[i].budget = budget;
+                var ws = new WeekStruct();
+                ws.budget = budget;
+                os.setWeekStruct(i, ws);
             }
             // limits: TV on workdays at most 0.7, Print on weekends at least 0.2
             os.WeekStructs[0].maxWeight[0] = 0.7f;
             os.WeekStructs[0].minWeight[media + 2] = 0.2f;
-            for (int i = 0; i < 2; i++)
-                os.setWeekStruct(i, os.WeekStructs[i]);
             return mix;
         }
 
@@ -63,6 +63,20 @@ namespace MediaMix.Tests
                 ws.budget = 40000;
             os.maximizeReach();
             assertPlanKeepsLimits(os);
+        }
+
+        [Fact]
+        public void RatingPointsThatDoNotSplitEvenlyIntoDaysStillReach()
+        {
+            // 14 workday GRPs of TV in week 1 are 2.8 a day: 1.12 contacts a day among the 40 respondents
+            var os = plan(14700 * 7 / 5).optimizationStructure;
+            os.WeekStructs[0].weight[0] = 1;
+            os.calculate(-1, 10, false);
+            Assert.Equal(5, os.resultCurve.curvesPerMedia["TV"].grpsAbs[4]);
+
+            // the search recomputes the totals alone
+            os.calculate(0, 10, true);
+            Assert.Equal(5, os.resultCurve.curvesPerMedia["Total"].grpsAbs[4]);
         }
 
         [Fact]

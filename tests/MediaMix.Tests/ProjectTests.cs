@@ -97,6 +97,7 @@ namespace MediaMix.Tests
             mix.FieldsProperties["income"].TargetingFieldG2 = true;
             mix.MediaWorkdays["TV"].ReachField = "tv.reach";
             mix.MediaWeekends["Radio"].setTimeSlotField(3, "tv.evening");
+            mix.optimizationStructure.calculate(-1, 10, false);
 
             Serializer.SerializeProject(project.Name, project);
             Assert.Equal(40, project.RawData.Rows.Count);
@@ -112,6 +113,7 @@ namespace MediaMix.Tests
             Assert.True(back.FieldsProperties["gender.male"].TargetingFieldG1);
             Assert.Equal("tv.reach", back.MediaWorkdays["TV"].ReachField);
             Assert.Equal("tv.evening", back.MediaWeekends["Radio"].getTimeSlotField(3));
+            Assert.Equal(mix.Weeks * 7, back.optimizationStructure.resultCurve.curvesPerMedia["Total"].grpsAbs.Length);
             Assert.Equal(project.RawData.Rows.Count, loaded.RawData.Rows.Count);
             Assert.Equal(project.RawData.Rows[7].ItemArray, loaded.RawData.Rows[7].ItemArray);
         }
