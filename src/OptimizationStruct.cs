@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 namespace MediaMix
 {
 	[Serializable()]
@@ -7,11 +9,11 @@ namespace MediaMix
 		private Mix mix;
 		private WeekStruct[] weekStructs;
 		
-		private System.Collections.Generic.Dictionary<string,float[]> wrkdayOriginalMoney;
-		private System.Collections.Generic.Dictionary<string,float[]> wkndOriginalMoney;
+		private Dictionary<string,float[]> wrkdayOriginalMoney;
+		private Dictionary<string,float[]> wkndOriginalMoney;
 		
-		private System.Collections.Generic.Dictionary<string,int[]> weeksWrkGRPS;
-		private System.Collections.Generic.Dictionary<string,int[]> weeksWkndGRPS;
+		private Dictionary<string,int[]> weeksWrkGRPS;
+		private Dictionary<string,int[]> weeksWkndGRPS;
 
 		public ReachCurve resultCurve;
 		public int optFreq;
@@ -21,7 +23,7 @@ namespace MediaMix
 		private int maxReachNumberOfSteps;
 		
 		public enum OPTIM_TYPE {NONE, REACH_MAXIMIZATION};
-		public OptimizationStruct.OPTIM_TYPE optimType;
+		public OPTIM_TYPE optimType;
 		
 		/// <summary>
 		/// Structure for optimization of marketing mix.
@@ -46,15 +48,15 @@ namespace MediaMix
 		{
 			if(whatWeek == -1)
 			{
-				this.wrkdayOriginalMoney = new System.Collections.Generic.Dictionary<string, float[]>();
-				this.wkndOriginalMoney = new System.Collections.Generic.Dictionary<string, float[]>();
-				this.weeksWrkGRPS = new System.Collections.Generic.Dictionary<string, int[]>();
-				this.weeksWkndGRPS = new System.Collections.Generic.Dictionary<string, int[]>();
+				this.wrkdayOriginalMoney = new Dictionary<string, float[]>();
+				this.wkndOriginalMoney = new Dictionary<string, float[]>();
+				this.weeksWrkGRPS = new Dictionary<string, int[]>();
+				this.weeksWkndGRPS = new Dictionary<string, int[]>();
 				foreach(string s in Config.getInstance().MEDIA)
 				{
 					this.wrkdayOriginalMoney[s] = new float[this.weekStructs.Length];
 					this.wkndOriginalMoney[s] = new float[this.weekStructs.Length];
-					this.weeksWkndGRPS[s] = new int[this.weekStructs.Length];
+					this.weeksWrkGRPS[s] = new int[this.weekStructs.Length];
 					this.weeksWkndGRPS[s] = new int[this.weekStructs.Length];
 				}
 			}
@@ -79,8 +81,8 @@ namespace MediaMix
 			{
 				// Money becomes whole rating points, truncated toward zero. The 0.0001 keeps a
 				// zero price from dividing by zero. For example, 250 at a price of 30 gives 8.
-				this.weeksWrkGRPS[s] = System.Linq.Enumerable.ToArray<int>(System.Linq.Enumerable.Select<float, int>(this.wrkdayOriginalMoney[s], x => (int)(x/(this.mix.getGrpPrice(s)+0.0001f))));
-				this.weeksWkndGRPS[s] = System.Linq.Enumerable.ToArray<int>(System.Linq.Enumerable.Select<float, int>(this.wkndOriginalMoney[s], x => (int)(x/(this.mix.getGrpPrice(s)+0.0001f))));
+				this.weeksWrkGRPS[s] = this.wrkdayOriginalMoney[s].Select(x => (int)(x/(this.mix.getGrpPrice(s)+0.0001f))).ToArray();
+				this.weeksWkndGRPS[s] = this.wkndOriginalMoney[s].Select(x => (int)(x/(this.mix.getGrpPrice(s)+0.0001f))).ToArray();
 			}
 		}
 		public void calculate(int whatWeek, int maxFreq, bool onlyTotals)
