@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using ICSharpCode.SharpZipLib.Tar;
 
 
 
@@ -37,15 +38,12 @@ namespace MediaMix{
                 using (Stream stream2 = File.Open(filename, FileMode.Create))
                 {
                         
-                    ICSharpCode.SharpZipLib.Tar.TarArchive tarArchive;
-                    tarArchive = ICSharpCode.SharpZipLib.Tar.TarArchive.CreateOutputTarArchive(stream2);
+                    TarArchive tarArchive = TarArchive.CreateOutputTarArchive(stream2);
                          
-                    ICSharpCode.SharpZipLib.Tar.TarEntry tarEntry;
-                    tarEntry = ICSharpCode.SharpZipLib.Tar.TarEntry.CreateEntryFromFile(filename+".data");
+                    TarEntry tarEntry = TarEntry.CreateEntryFromFile(filename+".data");
                     tarEntry.Name = new FileInfo(filename + ".data").Name;
                       
-                    ICSharpCode.SharpZipLib.Tar.TarEntry tarEntry2;
-                    tarEntry2 = ICSharpCode.SharpZipLib.Tar.TarEntry.CreateEntryFromFile(filename + ".prj");
+                    TarEntry tarEntry2 = TarEntry.CreateEntryFromFile(filename + ".prj");
                     tarEntry2.Name = new FileInfo(filename + ".prj").Name;
                        
                     tarArchive.WriteEntry(tarEntry, false);
@@ -77,10 +75,9 @@ namespace MediaMix{
         /// <param name="filename">The file path of the object that is being deserialized.</param>
         /// <returns>The object that was created from the file.</returns>
         public static Project DeSerializeProject(String filename) {
-            using (FileStream fs = System.IO.File.Open(filename, System.IO.FileMode.Open))
+            using (FileStream fs = File.Open(filename, FileMode.Open))
             {
-                ICSharpCode.SharpZipLib.Tar.TarArchive tarArchive;
-                tarArchive = ICSharpCode.SharpZipLib.Tar.TarArchive.CreateInputTarArchive(fs);
+                TarArchive tarArchive = TarArchive.CreateInputTarArchive(fs);
 
                 tarArchive.ExtractContents(new FileInfo(filename).DirectoryName);
 
@@ -90,14 +87,14 @@ namespace MediaMix{
 
            
 
-            string dataFile = filename + ".prj";
+            string projectFile = filename + ".prj";
 
 
-            string dataFileFileData = filename + ".data";
+            string dataFile = filename + ".data";
 
             Project returnProject;
 
-            using (FileStream fileStream = System.IO.File.Open(dataFile, System.IO.FileMode.Open)) {
+            using (FileStream fileStream = File.Open(projectFile, FileMode.Open)) {
 
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
                 binaryFormatter.Binder = new ProjectSerializationBinder();
@@ -106,7 +103,7 @@ namespace MediaMix{
 
                
 
-                returnProject.loadProjectData(dataFileFileData);
+                returnProject.loadProjectData(dataFile);
 
                 foreach (Mix mix in returnProject.Mixes.Values)
                 {
