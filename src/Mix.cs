@@ -323,11 +323,11 @@ namespace MediaMix {
                 #region file propars
 
 
-                var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+                var book = new HSSFWorkbook();
                 var numberFormat = book.CreateCellStyle();
-                var ffff = book.CreateCellStyle();
-                numberFormat.DataFormat = (short)0;
-                ffff.DataFormat = 9;
+                var percentFormat = book.CreateCellStyle();
+                numberFormat.DataFormat = 0;
+                percentFormat.DataFormat = 9;
                 var sheet = book.CreateSheet("Calculation results");
                 var rowIndex = 0;
 
@@ -355,12 +355,12 @@ namespace MediaMix {
                 // The share of the population is written as a fraction and shown by built-in
                 // format 9 (percent without decimals).
                 row.CreateCell(2).SetCellValue(targetedDataG1.Rows.Count * 1.0f / project.RawData.Rows.Count);
-                row.GetCell(2).CellStyle =ffff;
+                row.GetCell(2).CellStyle =percentFormat;
                 row = sheet.CreateRow(rowIndex++);
                 row.CreateCell(0).SetCellValue("Target 2 population cases");
                 row.CreateCell(1).SetCellValue(targetedDataG2.Rows.Count);
                 row.CreateCell(2).SetCellValue(targetedDataG2.Rows.Count * 1.0f / project.RawData.Rows.Count);
-                row.GetCell(2).CellStyle = ffff;
+                row.GetCell(2).CellStyle = percentFormat;
                 row = sheet.CreateRow(rowIndex++);
                 row.CreateCell(0).SetCellValue("Type of calculation");
                 if (optimizationStructure != null) row.CreateCell(1).SetCellValue(optimizationStructure.optimType.ToString());
@@ -430,7 +430,7 @@ namespace MediaMix {
                         for (int j = 0; j < Config.getInstance().MEDIA.Length; j++)
                         {
                             row.CreateCell(colIndex++).SetCellValue(optimizationStructure.WeekStructs[i].weight[j + ind]);
-                            row.GetCell(colIndex - 1).CellStyle = ffff;
+                            row.GetCell(colIndex - 1).CellStyle = percentFormat;
                             // Money per medium is the weight times the weekly budget times the
                             // day-type share. For example, 0.3 × 7000 × 5/7 gives 1500.
                             row.CreateCell(colIndex++).SetCellValue(Math.Round(optimizationStructure.WeekStructs[i].weight[j + ind] * optimizationStructure.WeekStructs[i].budget * mod, 1));
@@ -444,9 +444,9 @@ namespace MediaMix {
                             }
                             row.GetCell(colIndex - 1).CellStyle = numberFormat;
                             row.CreateCell(colIndex++).SetCellValue(optimizationStructure.WeekStructs[i].minWeight[j + ind]);
-                            row.GetCell(colIndex - 1).CellStyle = ffff;
+                            row.GetCell(colIndex - 1).CellStyle = percentFormat;
                             row.CreateCell(colIndex++).SetCellValue(optimizationStructure.WeekStructs[i].maxWeight[j + ind]);
-                            row.GetCell(colIndex - 1).CellStyle = ffff;
+                            row.GetCell(colIndex - 1).CellStyle = percentFormat;
                         }
 
                     }
@@ -511,7 +511,7 @@ namespace MediaMix {
                 #region outputing structures
                 using (var ms = new MemoryStream())
                 {
-                    chart.SaveImage(ms, System.Windows.Forms.DataVisualization.Charting.ChartImageFormat.Png);
+                    chart.SaveImage(ms, ChartImageFormat.Png);
 
                     // The chart is rendered and registered as a PNG picture.
                     var pictureIdx = book.AddPicture(ms.ToArray(), NPOI.SS.UserModel.PictureType.PNG);
@@ -534,7 +534,7 @@ namespace MediaMix {
                 sheet.SetColumnWidth(i + 2, 256 * 6);
             }
 
-            using (var file = new System.IO.FileStream(path, System.IO.FileMode.Create))
+            using (var file = new FileStream(path, FileMode.Create))
                 book.Write(file);
                 #endregion
         } catch (Exception)
