@@ -170,7 +170,7 @@ namespace MediaMix
                             float[] slices = new float[reachesRV[currMedia][rowCounter].Length];    // Roullete Konsumenten Auswahl
                             for (int l = 0; l < people; l++)
                             {
-                                slices[l] = (float)(reachesRV[currMedia][rowCounter][l] * medium.getTimeSlotSpent(l, k));   // Die bekannt gewordenen Konsumenten Reaches werden mit dem Zeit-Faktor multipliziert
+                                slices[l] = reachesRV[currMedia][rowCounter][l] * medium.getTimeSlotSpent(l, k);   // Die bekannt gewordenen Konsumenten Reaches werden mit dem Zeit-Faktor multipliziert
                             }
 
                             int toSelect = (int)(people * medium.getTimeSlotFieldWeight(k));  // Ins Roullete kommen so viele Konsumenten wie fiktiv gerechnet werden muss. 
@@ -338,22 +338,22 @@ namespace MediaMix
                 foreach (String currMedia in Config.getInstance().MEDIA)    // Add their Grps for current Week, about the Index i
                 {
 
-                    int[] todayWatchers = (int[])(selectedConsumers[currMedia])[currWeek];
-                    int onlyFollowerWatchers;
+                    int[] todayWatchers = selectedConsumers[currMedia][currWeek];
+                    int todayContacts;
 
                     if (k < 5)
                     {
-                        float fieldCount = weeklyWrkGrps[currMedia][i] / 5f; // Workdays
-                        onlyFollowerWatchers = (int)(realsCounts * fieldCount * 0.01f);
+                        float dailyGrps = weeklyWrkGrps[currMedia][i] / 5f; // Workdays
+                        todayContacts = (int)(realsCounts * dailyGrps * 0.01f);
                     }
                     else
                     {
-                        float fieldCount2 = weeklyWkndGrps[currMedia][i] / 2f; // Weekends
-                        onlyFollowerWatchers = (int)(realsCounts * fieldCount2 * 0.01f);
+                        float dailyGrps = weeklyWkndGrps[currMedia][i] / 2f; // Weekends
+                        todayContacts = (int)(realsCounts * dailyGrps * 0.01f);
                     }
 
                     // Jeder Kontakt des Tages erhöht die kumulierten Kontakte der ausgewählten Person
-                    for (int j = 0; j < onlyFollowerWatchers; j++)
+                    for (int j = 0; j < todayContacts; j++)
                     {
                         curvesPerMedia["Total"].cumPerPerson[todayWatchers[j % realsCounts], currWeek] += mix.getGrpEfficiency(currMedia);
                         grpsTmp["Total"] += 1;
@@ -451,22 +451,22 @@ namespace MediaMix
                    if (selectedMedium == "Total" || currMedia== selectedMedium) // Add GRPs if totalMedium OR if actual medium is equal to selected medium
                    {
 
-                       int[] todayWatchers = (int[])(selectedConsumers[currMedia])[currWeek];
-                       int onlyFollowerWatchers;
+                       int[] todayWatchers = selectedConsumers[currMedia][currWeek];
+                       int todayContacts;
 
                        if (k < 5)
                        {
-                           float fieldCount = weeklyWrkGrps[currMedia][i] / 5f; // Workdays
-                           onlyFollowerWatchers = (int)(realsCounts * fieldCount * 0.01f);
+                           float dailyGrps = weeklyWrkGrps[currMedia][i] / 5f; // Workdays
+                           todayContacts = (int)(realsCounts * dailyGrps * 0.01f);
                        }
                        else
                        {
-                           float fieldCount2 = weeklyWkndGrps[currMedia][i] / 2f; // Weekends
-                           onlyFollowerWatchers = (int)(realsCounts * fieldCount2 * 0.01f);
+                           float dailyGrps = weeklyWkndGrps[currMedia][i] / 2f; // Weekends
+                           todayContacts = (int)(realsCounts * dailyGrps * 0.01f);
                        }
 
                        // Jeder Kontakt des Tages erhöht die kumulierten Kontakte der ausgewählten Person
-                       for (int j = 0; j < onlyFollowerWatchers; j++)
+                       for (int j = 0; j < todayContacts; j++)
                        {
                            curvesPerMedia[selectedMedium].cumPerPerson[todayWatchers[j % realsCounts], currWeek] += mix.getGrpEfficiency(currMedia);
                            grpsTmp += 1;
