@@ -197,9 +197,7 @@ namespace MediaMix
                     // open project stays in use.
                     project = Serializer.DeSerializeProject(ofd.FileName);
                 }
-#pragma warning disable CS0168 // The variable is declared but never used
-                catch (Exception ex)
-#pragma warning restore CS0168 // The variable is declared but never used
+                catch (Exception)
                 {
                     NoticeBox.ShowMessage("Something went wrong while loading the project.", "Notification");
                     return;
@@ -220,9 +218,7 @@ namespace MediaMix
                 // project.Name is passed as the target file of the save.
                 Serializer.SerializeProject(project.Name, project);
             }
-#pragma warning disable CS0168 // The variable is declared but never used
-            catch (Exception ex)
-#pragma warning restore CS0168 // The variable is declared but never used
+            catch (Exception)
             {
                 NoticeBox.ShowMessage("Something went wrong while saving the project.", "Notification");
                 return;
