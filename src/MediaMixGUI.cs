@@ -76,7 +76,7 @@ namespace MediaMix
         private Button buttonLoadData;
         private FlowLayoutPanel flowLayoutPanel2;
         private ComboBox comboBoxTargetToMaximize;
-        private Button buttonMinimizeCosts;
+        private Button buttonRegress;
         private GroupBox groupBox3;
         private DataGridView dataGridViewInvestmentData;
         private GroupBox groupBox7;
@@ -1128,7 +1128,7 @@ namespace MediaMix
         }
 
 
-        private void buttonMinimizeCosts_Click(object sender, EventArgs e)
+        private void buttonRegress_Click(object sender, EventArgs e)
         {
             setRegression();
             setMoneyAndTarget();
@@ -1440,7 +1440,7 @@ namespace MediaMix
             this.Independent = new DataGridViewCheckBoxColumn();
             this.label2 = new Label();
             this.flowLayoutPanel2 = new FlowLayoutPanel();
-            this.buttonMinimizeCosts = new Button();
+            this.buttonRegress = new Button();
             this.groupBox8 = new GroupBox();
             this.chartPredictedVsReal = new DataVisualization.Charting.Chart();
             this.groupBox9 = new GroupBox();
@@ -2172,22 +2172,22 @@ namespace MediaMix
             // 
             // flowLayoutPanel2
             // 
-            this.flowLayoutPanel2.Controls.Add(this.buttonMinimizeCosts);
+            this.flowLayoutPanel2.Controls.Add(this.buttonRegress);
             this.flowLayoutPanel2.Location = new Point(598, 4);
             this.flowLayoutPanel2.Name = "flowLayoutPanel2";
             this.flowLayoutPanel2.Size = new Size(342, 34);
             this.flowLayoutPanel2.TabIndex = 3;
             // 
-            // buttonMinimizeCosts
+            // buttonRegress
             // 
-            this.buttonMinimizeCosts.AutoSize = true;
-            this.buttonMinimizeCosts.Location = new Point(3, 3);
-            this.buttonMinimizeCosts.Name = "buttonMinimizeCosts";
-            this.buttonMinimizeCosts.Size = new Size(68, 23);
-            this.buttonMinimizeCosts.TabIndex = 4;
-            this.buttonMinimizeCosts.Text = "Regress";
-            this.buttonMinimizeCosts.UseVisualStyleBackColor = true;
-            this.buttonMinimizeCosts.Click += new EventHandler(this.buttonMinimizeCosts_Click);
+            this.buttonRegress.AutoSize = true;
+            this.buttonRegress.Location = new Point(3, 3);
+            this.buttonRegress.Name = "buttonRegress";
+            this.buttonRegress.Size = new Size(68, 23);
+            this.buttonRegress.TabIndex = 4;
+            this.buttonRegress.Text = "Regress";
+            this.buttonRegress.UseVisualStyleBackColor = true;
+            this.buttonRegress.Click += new EventHandler(this.buttonRegress_Click);
             // 
             // groupBox8
             // 

@@ -263,7 +263,7 @@ namespace MediaMix.Tests
                 grid.Rows[1].Cells[1].Value = true;
                 grid.Rows[2].Cells[1].Value = true;
                 Priv.get<ComboBox>(gui, "comboBoxTargetToMaximize").Text = "Sales";
-                Priv.call(gui, "buttonMinimizeCosts_Click", null, null);
+                Priv.call(gui, "buttonRegress_Click", null, null);
 
                 Assert.StartsWith("R square: 1.00", Priv.get<RichTextBox>(gui, "richTextBoxStats").Text);
                 Assert.EndsWith("[Sales]*=5.00*[TV]+8.00*[Constant]", Priv.get<RichTextBox>(gui, "richTextBoxStats").Text);
