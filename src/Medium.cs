@@ -154,7 +154,7 @@ namespace MediaMix {
                         for (var i = 0; i < timeSlotFieldsWeights.Length; i++) {
                             if (timeSlotFields[i] != "") {
                                 // With 3 slots set, each set slot gets 1/3 and unset slots get 0.
-                                timeSlotFieldsWeights[i] = (float)1 / nonZeroFieldsCount;
+                                timeSlotFieldsWeights[i] = 1f / nonZeroFieldsCount;
                             } else {
                                 timeSlotFieldsWeights[i] = 0;
                             }
